@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class SelectVehicle : MonoBehaviour {
+	public GameObject largeCar;
+	public GameObject smallCar;
+	// Use this for initialization
+	void Start () {
+		// A value of 1 shows the large car. Any other value shows the small one.
+		if(GameConstants.activeCharacter==1)
+		{
+			largeCar.SetActive(true);
+			smallCar.SetActive(false);
+		}
+		else
+		{
+			largeCar.SetActive(false);
+			smallCar.SetActive(true);
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}

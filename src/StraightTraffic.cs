@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class StraightTraffic : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// Zeroes pitch and roll every frame, so the vehicle stays upright and keeps its heading.
+		gameObject.transform.localEulerAngles = new Vector3(0,gameObject.transform.localEulerAngles.y,0);
+	}
+}
