@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Advertisements;
 using GoogleMobileAds.Api;
-using DG.Tweening;
 
 /// <summary>
 /// Persistent singleton around the AdMob rewarded video. Earning the reward skips to the next
