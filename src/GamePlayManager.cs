@@ -482,8 +482,7 @@ public class GamePlayManager : MonoBehaviour
 		player.gameObject.GetComponent<RCC_CarControllerV3> ().maxEngineSoundVolume = 0f;
 		player.gameObject.GetComponent<RCC_CarControllerV3> ().minEngineSoundPitch = 0f;
 		player.gameObject.GetComponent<RCC_CarControllerV3> ().minEngineSoundPitch = 0f;
-		// Logs activeLevel-1 even though nextLevel has not run yet at this point.
-		Analytics.LogLevelComplete(GameConstants.activeLevel-1);
+		Analytics.LogLevelComplete(GameConstants.activeLevel);
 		levelCompletePanel.SetActive (true);
 		GameConstants.isLevelComplete = true;
 		// nextLevel raises activeLevel, so anything after this reads the next level's number.
@@ -508,7 +507,7 @@ public class GamePlayManager : MonoBehaviour
 		player.gameObject.GetComponent<RCC_CarControllerV3> ().maxEngineSoundVolume = 0f;
 		player.gameObject.GetComponent<RCC_CarControllerV3> ().minEngineSoundPitch = 0f;
 		player.gameObject.GetComponent<RCC_CarControllerV3> ().minEngineSoundPitch = 0f;
-		Analytics.LogLevelComplete(GameConstants.activeLevel-1);
+		Analytics.LogLevelComplete(GameConstants.activeLevel);
 		levelCompleteTargetDES.SetActive (true);
 		GameConstants.isLevelComplete = true;
 		nextLevel ();

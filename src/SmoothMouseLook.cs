@@ -27,6 +27,8 @@ public class SmoothMouseLook  : MonoBehaviour {
 	{
 		if (axes == RotationAxes.MouseXAndY)
 		{
+		rotationX += Input.GetAxis ("Mouse X") * sensitivityX;
+		rotationY += Input.GetAxis ("Mouse Y") * sensitivityY;
 		rotationX = ClampAngle (rotationX, minimumX, maximumX);
 		rotationY = ClampAngle (rotationY, minimumY, maximumY);
 		
@@ -39,6 +41,7 @@ public class SmoothMouseLook  : MonoBehaviour {
 		}
 		else if (axes == RotationAxes.MouseX)
 		{
+			rotationX += Input.GetAxis ("Mouse X") * sensitivityX;
 			rotationX = ClampAngle (rotationX, minimumX, maximumX);
 			
 			Quaternion xQuaternion = Quaternion.AngleAxis (rotationX, Vector3.up);
@@ -46,6 +49,7 @@ public class SmoothMouseLook  : MonoBehaviour {
 		}
 		else
 		{
+			rotationY += Input.GetAxis ("Mouse Y") * sensitivityY;
 			rotationY = ClampAngle (rotationY, minimumY, maximumY);
 
 			// -rotationY about right equals rotationY about -right, matching the two-axis branch.
