@@ -221,7 +221,6 @@ namespace UnityEngine
 			Time.timeScale = 1f;
 			PlayerPrefs.ints.Clear ();
 			Input.axes.Clear ();
-			Screen.orientation = default;
 			SceneManagement.SceneManager.active = default;
 			Advertisements.Advertisement.initialized = false;
 			GoogleMobileAds.Api.RewardBasedVideoAd.instance = null;
