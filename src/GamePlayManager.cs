@@ -95,6 +95,7 @@ public class GamePlayManager : MonoBehaviour
 		GameConstants.enemyDeadCount = 0;
 		GameConstants.hitCount = 0;
 		GameConstants.lastEnemyCheck = false;
+		GameConstants.pauseCheck = false;
 		// Level 8 is the last one, so its complete screen has no next button.
 		if (GameConstants.activeLevel == 8) {
 			nextBtn.SetActive (false);

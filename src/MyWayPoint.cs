@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Moves this object toward the children of path in order, forward or reversed. When rand is set,
-/// only waypoints.Length is used, to pick the next index.
+/// the next child is picked at random.
 /// </summary>
 public class MyWayPoint : MonoBehaviour {
 	
@@ -81,7 +81,7 @@ public class MyWayPoint : MonoBehaviour {
 			}
 			else
 			{
-				num = Random.Range(0,waypoints.Length);
+				num = Random.Range(0,path.transform.childCount);
 			}
 		}
 	}

@@ -23,7 +23,7 @@ public class PlayerCheckPoints : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if(EnteredPlayers[0].gameObject == gpm.playerBody.gameObject)
+		if(EnteredPlayers[0] == gpm.playerBody.gameObject)
 		{
 			if(playerPassed)
 			{
@@ -32,7 +32,7 @@ public class PlayerCheckPoints : MonoBehaviour {
 				playerPassed = false;
 			}
 		}else 
-		if(EnteredPlayers[1].gameObject == gpm.playerBody.gameObject)
+		if(EnteredPlayers[1] == gpm.playerBody.gameObject)
 		{
 			if(playerPassed)
 			{
@@ -40,7 +40,7 @@ public class PlayerCheckPoints : MonoBehaviour {
 				playerPassed = false;
 			}
 		}else 
-		if(EnteredPlayers[2].gameObject == gpm.playerBody.gameObject)
+		if(EnteredPlayers[2] == gpm.playerBody.gameObject)
 		{
 			if(playerPassed)
 			{
@@ -48,14 +48,14 @@ public class PlayerCheckPoints : MonoBehaviour {
 				playerPassed = false;
 			}
 		}else 
-		if(EnteredPlayers[3].gameObject == gpm.playerBody.gameObject)
+		if(EnteredPlayers[3] == gpm.playerBody.gameObject)
 		{
 			if(playerPassed)
 			{
 				gpm.position.text = "4th";
 				playerPassed = false;
 			}
-		}else if(EnteredPlayers[4].gameObject == gpm.playerBody.gameObject && playerPassed)
+		}else if(EnteredPlayers[4] == gpm.playerBody.gameObject && playerPassed)
 		{
 			gpm.position.text = "5th";
 			playerPassed = false;
@@ -63,7 +63,7 @@ public class PlayerCheckPoints : MonoBehaviour {
 		
 		if(GameConstants.activeLevel == 7 || GameConstants.activeLevel == 8)
 		{
-		    if(EnteredPlayers[5].gameObject == gpm.playerBody.gameObject && playerPassed)
+		    if(EnteredPlayers[5] == gpm.playerBody.gameObject && playerPassed)
 			{
 				gpm.position.text = "6th";
 				playerPassed = false;
@@ -72,7 +72,7 @@ public class PlayerCheckPoints : MonoBehaviour {
 		
 		if(GameConstants.activeLevel == 8)
 		{
-		if(EnteredPlayers[6].gameObject == gpm.playerBody.gameObject && playerPassed)
+		if(EnteredPlayers[6] == gpm.playerBody.gameObject && playerPassed)
 			{
 				gpm.position.text = "7th";
 				playerPassed = false;

@@ -130,8 +130,12 @@ public class TsAdsManager : MonoBehaviour
 
         }else{
         
-        // Each call replaces interstitial with a new object. With ads removed, the previous object
-        // stays.
+        // Each call destroys interstitial and replaces it with a new object. With ads removed, the
+        // previous object stays.
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
         interstitial = new InterstitialAd(AMInterstitialLoc);
         interstitial.LoadAd(createAdRequest());
         

@@ -95,6 +95,11 @@ namespace GoogleMobileAds.Api
 				Debug.Log ("AdMob interstitial " + adUnitId + " shown (" + request + ")");
 			request = null;
 		}
+
+		public void Destroy ()
+		{
+			request = null;
+		}
 	}
 
 	public class RewardBasedVideoAd

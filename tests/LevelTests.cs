@@ -205,6 +205,10 @@ public class LevelTests : EngineTest
 		Assert.True (GameConstants.pauseCheck);
 		Engine.Run (0.15f);
 		Assert.False (GameConstants.pauseCheck);
+		gpm.pauseGame ();
+		gpm.restartGame ();
+		Level ();
+		Assert.False (GameConstants.pauseCheck);
 	}
 
 	[Fact]

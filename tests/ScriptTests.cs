@@ -109,6 +109,7 @@ public class ScriptTests : EngineTest
 		PlayerCheckPoints checkpoint = new GameObject ("CheckPoint") { tag = "CheckPoint" }.AddComponent<PlayerCheckPoints> ();
 		checkpoint.gpm = gpm;
 		checkpoint.EnteredPlayers = new GameObject[8];
+		Engine.RunFrame (Frame);
 		Collider first = LevelScene.enemies[0].GetComponent<Collider> ();
 		for (int i = 0; i < before; i++)
 			checkpoint.OnTriggerEnter (LevelScene.enemies[i].GetComponent<Collider> ());
@@ -123,6 +124,7 @@ public class ScriptTests : EngineTest
 		gpm.position.text = "";
 		Engine.RunFrame (Frame);
 		Assert.Equal ("", gpm.position.text);
+		Assert.Equal (0, Count ("NullReferenceException"));
 	}
 
 	static GameObject Path (params Vector3[] points)
@@ -169,10 +171,10 @@ public class ScriptTests : EngineTest
 		Engine.Run (0.6f);
 		Assert.Equal (1, walker.num);
 		Assert.True (walker.go);
-		MyWayPoint picker = Walker (path, "Untagged");
+		MyWayPoint picker = Walker (Path (new Vector3 (0, 0, 0)), "Untagged");
 		picker.rand = true;
-		picker.waypoints = new GameObject[1];
-		Engine.RunFrame (Frame);
+		picker.waypoints = new GameObject[5];
+		Engine.Run (0.5f);
 		Assert.Equal (0, picker.num);
 	}
 
