@@ -302,7 +302,7 @@ public class GamePlayManager : MonoBehaviour
 	{ 
 		// pauseCheck stays true for 0.4 s after resuming, so input meant for the pause menu does
 		// not act on play.
-		Invoke ("testing1", 0.4f);
+		Invoke ("clearPauseCheck", 0.4f);
 		listener.enabled = true;
 		player.gameObject.GetComponent<RCC_CarControllerV3> ().minEngineSoundVolume = 0.75f;
 		player.gameObject.GetComponent<RCC_CarControllerV3> ().maxEngineSoundVolume = 1.75f;
@@ -314,7 +314,7 @@ public class GamePlayManager : MonoBehaviour
 		pausePanel.SetActive (false);
 	}
 
-	public void testing1()
+	public void clearPauseCheck()
 	{
 		GameConstants.pauseCheck = false;
 	}
