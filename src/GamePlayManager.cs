@@ -364,9 +364,8 @@ public class GamePlayManager : MonoBehaviour
 		// the saved unlock.
 		if (GameConstants.activeLevel >= PlayerPrefs.GetInt (GameConstants.unlockedLevels, 0)) {
 			GameConstants.activeLevel++;
-			int ind = GameConstants.activeLevel;
 			Debug.Log ("activeLevelAfterIncrement : " + GameConstants.activeLevel);
-			PlayerPrefs.SetInt (GameConstants.unlockedLevels, ind);
+			PlayerPrefs.SetInt (GameConstants.unlockedLevels, GameConstants.activeLevel);
 			PlayerPrefs.Save();
 		} else {
 			GameConstants.activeLevel++;

@@ -75,7 +75,6 @@ public class RewardedVideo : MonoBehaviour
 
     public void HandleRewardBasedVideoFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
-        GamePlayManager gpm=FindObjectOfType<GamePlayManager>();
         Debug.Log("Admob RewardedVideo FailedToLoad");
 
         Debug.Log("Admob RewardedVideo FailedToLoad 2");
@@ -83,7 +82,6 @@ public class RewardedVideo : MonoBehaviour
 
     public void HandleOnAdLoaded(object sender, System.EventArgs args)
     {
-        GamePlayManager gpm=FindObjectOfType<GamePlayManager>();
         Debug.Log("OnAdLoaded event received.");
         Debug.Log("OnAdLoaded event received. 2");
     }

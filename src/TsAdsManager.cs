@@ -227,11 +227,6 @@ public class TsAdsManager : MonoBehaviour
     /// </summary>
     public static void ShowUnityAd()
     {
-        string gameId = null;
-        gameId = AndroidUnityIDLoc;
-
-       
-
         if (PlayerPrefs.GetInt(GameConstants.removeAds, 0) == 1)
         {
 
